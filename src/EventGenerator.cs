@@ -146,8 +146,8 @@ public class EventGenerator : MonoBehaviour
                 TimeLeft -= Time.deltaTime;
                 UpdateTimeText();
                
-                //если первый эвент и враги убиты
-                if (EventNumber == 1 && DamnGenerate.AliveDamnCount <= 0 && TimeLeft < 80)
+                //если второй эвент и враги убиты
+                if (EventNumber == 2 && DamnGenerate.AliveDamnCount <= 0 && TimeLeft < 80)
                 {
                     _currentEventText.text = "Чертята побеждены!";
                     _damnsLeftText.text = "";
@@ -155,10 +155,6 @@ public class EventGenerator : MonoBehaviour
                     {
                         TimeLeft = 5;
                     }
-                }
-                else if (TimeLeft > 5)
-                {
-                    TimeLeft = 5;
                 }
             }
             else
@@ -178,13 +174,13 @@ public class EventGenerator : MonoBehaviour
             TimeLeft = 0;
         }
 
-        //таймер для первого эвента, когда враги на карте еще присутствуют
-        if (EventNumber == 1 && TimeLeft > 0)
+        //таймер для второго эвента, когда враги на карте еще присутствуют
+        if (EventNumber == 2 && TimeLeft > 0)
         {
             _damnsLeftText.text = "Осталось врагов: " + DamnGenerate.AliveDamnCount.ToString();
         }
 
-        else if (EventNumber != 1 && TimeLeft <= 0)
+        else if (EventNumber != 2 && TimeLeft <= 0)
         {
             _damnsLeftText.text = "";
         }

@@ -103,6 +103,24 @@ public class GameTests
     }
 
     [Fact]
+    public void HealthEventShowsItsTextAndMaterialAndRunsItsTenSeconds()
+    {
+        Load(2, 80);
+        Engine.Step();
+        EventGenerator events = Object.FindObjectOfType<EventGenerator>();
+        Assert.Equal("Выпало сердечко!!!", Text("CurrentEvent"));
+        Assert.Equal("HeartMaterial", GameObject.Find("ArenaFloor").GetComponent<Renderer>().sharedMaterial.name);
+        Assert.Equal("HeartMaterial", GameObject.Find("ArenaWalls").GetComponent<Renderer>().sharedMaterial.name);
+        Assert.Equal("00 : 09", Text("Timer"));
+        Run(9.9f);
+        Assert.Equal(1, events.EventCounter);
+        Assert.Equal("Выпало сердечко!!!", Text("CurrentEvent"));
+        Assert.Equal("", Text("EnemiesLeft"));
+        Run(0.2f);
+        Assert.Equal(2, events.EventCounter);
+    }
+
+    [Fact]
     public void EachRollRangePicksItsEvent()
     {
         Quiet();
@@ -113,6 +131,22 @@ public class GameTests
             events.StartEvent();
             Assert.Equal(number, EventGenerator.EventNumber);
         }
+    }
+
+    [Fact]
+    public void WaveCountsItsEnemiesAndOnceClearedAfterTenSecondsIsWon()
+    {
+        Load(2, 54);
+        Hero.GetComponent<player>().Set("_health", 1000);
+        Run(2.1f);
+        Assert.Equal("Чертята атакуют!!!", Text("CurrentEvent"));
+        Assert.Equal(4, GameObject.FindGameObjectsWithTag("Damn").Length);
+        Assert.Equal("Осталось врагов: " + DamnGenerate.AliveDamnCount, Text("EnemiesLeft"));
+        Run(40);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Damn"));
+        Assert.Equal("Чертята побеждены!", Text("CurrentEvent"));
+        Assert.Equal("", Text("EnemiesLeft"));
+        Assert.True(string.CompareOrdinal(Text("Timer"), "00 : 05") <= 0);
     }
 
     [Fact]
