@@ -88,7 +88,6 @@ namespace UnityEngine
         internal bool started;
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
 
         public override string name
         {

@@ -117,10 +117,9 @@ namespace UnityEngine.Video
         public float frameRate = 25f;
         public long frameCount = 100;
         public long frame { get; private set; }
-        bool playing;
         float playedFor;
 
-        public bool isPlaying => enabled && playing;
+        public bool isPlaying => enabled && playedFor > 0 && frame < frameCount;
 
         void Update()
         {
@@ -128,13 +127,12 @@ namespace UnityEngine.Video
             {
                 return;
             }
-            if (!playing)
+            if (playedFor == 0)
             {
                 Engine.Show(name + ": video plays");
             }
             playedFor += Time.deltaTime;
             frame = Mathf.FloorToInt(playedFor * frameRate);
-            playing = frame < frameCount;
         }
     }
 }
