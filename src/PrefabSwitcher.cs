@@ -2,25 +2,6 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Starts the assigned Animation once, 3 seconds after Start.
-/// </summary>
-public class AnimationDelay : MonoBehaviour
-{
-    public Animation anim;
-
-    private void Start()
-    {
-        StartCoroutine(PlayAnimationDelayed(3f));
-    }
-
-    private IEnumerator PlayAnimationDelayed(float delay)
-    {
-        yield return new WaitForSeconds(delay);
-        anim.Play();
-    }
-}
-
-/// <summary>
 /// Shows each prefab in turn at this position for its interval, then leaves nothing.
 /// </summary>
 public class PrefabSwitcher : MonoBehaviour
@@ -61,24 +42,5 @@ public class PrefabSwitcher : MonoBehaviour
     {
         public GameObject prefab;
         public float interval;
-    }
-}
-
-/// <summary>
-/// Spawns a replacement when this object is destroyed and removes it after destroyDelay seconds.
-/// </summary>
-public class ReplaceOnDestroy : MonoBehaviour
-{
-    public GameObject replacementPrefab;
-    public float destroyDelay = 1f;
-    public Vector3 rotationAngle = new Vector3(0f, 45f, 0f);
-
-    private void OnDestroy()
-    {
-        if (replacementPrefab != null)
-        {
-            GameObject replacement = Instantiate(replacementPrefab, transform.position, Quaternion.Euler(rotationAngle));
-            Destroy(replacement, destroyDelay);
-        }
     }
 }
