@@ -5,25 +5,25 @@ using UnityEngine;
 /// </summary>
 public class Meteorite : MonoBehaviour
 {
-    Vibrator other;
+    Vibrator vibrator;
 
     void Start()
     {
         // Needs a Vibrator in the scene; ShakeCamera is called on it on every hit.
-        other = FindObjectOfType<Vibrator>();
+        vibrator = FindObjectOfType<Vibrator>();
     }
 
     void OnCollisionEnter(Collision coll)
     {
         if (coll.gameObject.tag == "Ground")
         {
-            other.ShakeCamera();
+            vibrator.ShakeCamera();
             Destroy(gameObject);
         }
 
         if (coll.gameObject.tag == "Player")
         {
-            other.ShakeCamera();
+            vibrator.ShakeCamera();
 
             // Pushes the player downward with twice gravity, scaled by mass so the effect is the
             // same for any mass.
