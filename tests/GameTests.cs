@@ -1,4 +1,4 @@
-// The jobs of the game, each through the scenes that the start builds, stepping the stand-in's clock.
+// What the game does, each part through the scenes that the start builds, stepping the stand-in's clock.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
